@@ -22,6 +22,7 @@ using Android.Views.InputMethods;
 using Android.Widget;  
 
 using ZXing;
+using Result = Android.App.Result;
 
 using cytavoLibrary;
 

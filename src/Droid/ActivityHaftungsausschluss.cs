@@ -11,7 +11,7 @@ using Android.Widget;
 using Android.Graphics;
 using Android.Hardware;
 
-using Helper;
+using static telvaTra.Helper;
 using cytavoLibrary;
 
 namespace telvaTra

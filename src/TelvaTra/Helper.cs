@@ -17,7 +17,7 @@ namespace telvaTra
 			public int SyncAvailable {get;set;}
 		}
 		public class QREventArgs:EventArgs{
-			public com.google.zxing.Result Result { get; set; }
+			public ZXing.Result Result { get; set; }
 		}
 		public delegate void SyncAvailableFninishedEventHandler(object sender, SyncAvailableEventArgs e);
 		public event SyncAvailableFninishedEventHandler SyncAvailableFinished;

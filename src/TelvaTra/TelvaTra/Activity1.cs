@@ -14,7 +14,7 @@ using Java.Util;
 
 namespace telvaTra
 {
-    [Activity(Label = "telvaTra", Theme = "@android:style/Theme.NoTitleBar.Fullscreen")]
+    [Activity(Label = "telvaTra", MainLauncher = true, Theme = "@android:style/Theme.NoTitleBar.Fullscreen")]
     public class Activity1 : TabActivity
     {
 
@@ -40,6 +40,7 @@ namespace telvaTra
             RequestedOrientation = ScreenOrientation.Portrait;
 
             pedit.PutString("userpath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "/");
+            pedit.Commit();
             pedit.PutString("picturespath", p.GetString("userpath", String.Empty) + "resources/");
             pedit.PutString("datasource", p.GetString("userpath", String.Empty) + "Stammdaten.sqlite");
             pedit.PutString("meineprodukte", p.GetString("userpath", String.Empty) + "meineprodukte.sqlite");

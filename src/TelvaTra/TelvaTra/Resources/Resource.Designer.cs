@@ -71,6 +71,12 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f02000d
             public const int button4 = 2130837517;
 
+            // aapt resource value: 0x7f02004b
+            public const int button_benutzerregistrierung = 2130837579;
+
+            // aapt resource value: 0x7f02004c
+            public const int button_produktregistrierung = 2130837580;
+
             // aapt resource value: 0x7f02000e
             public const int buttonAbbrechen = 2130837518;
 
@@ -164,6 +170,9 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f02002c
             public const int failedbig = 2130837548;
 
+            // aapt resource value: 0x7f02004d
+            public const int gruen = 2130837581;
+
             // aapt resource value: 0x7f02002d
             public const int ic_tab_editUser = 2130837549;
 
@@ -181,6 +190,33 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f020032
             public const int ic_tab_scan = 2130837554;
+
+            // aapt resource value: 0x7f020047
+            public const int IconGreen = 2130837575;
+
+            // aapt resource value: 0x7f020048
+            public const int IconRed = 2130837576;
+
+            // aapt resource value: 0x7f020049
+            public const int IconWhite = 2130837577;
+
+            // aapt resource value: 0x7f02004a
+            public const int IconYellow = 2130837578;
+
+            // aapt resource value: 0x7f02004e
+            public const int iconGrau = 2130837582;
+
+            // aapt resource value: 0x7f02004f
+            public const int iconGruen = 2130837583;
+
+            // aapt resource value: 0x7f020050
+            public const int iconRot = 2130837584;
+
+            // aapt resource value: 0x7f020051
+            public const int icon_false = 2130837585;
+
+            // aapt resource value: 0x7f020052
+            public const int icon_true = 2130837586;
 
             // aapt resource value: 0x7f020033
             public const int invalid = 2130837555;
@@ -203,6 +239,9 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f020039
             public const int overlay2 = 2130837561;
 
+            // aapt resource value: 0x7f020053
+            public const int rot = 2130837587;
+
             // aapt resource value: 0x7f02003a
             public const int splash = 2130837562;
 
@@ -211,6 +250,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f02003c
             public const int successbig = 2130837564;
+
+            // aapt resource value: 0x7f020054
+            public const int tab_icon_bg = 2130837588;
 
             // aapt resource value: 0x7f02003d
             public const int tabbarCytavo = 2130837565;
@@ -252,6 +294,9 @@ public static void UpdateIdValues() {
         
         public partial class Id {
             
+            // aapt resource value: 0x7f0600c2
+            public const int buttonAbbrHaftungsausschluss = 2131099842;
+
             // aapt resource value: 0x7f05003f
             public const int buttonAktzeptieren = 2131099711;
 
@@ -260,6 +305,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f0500b2
             public const int buttonCancelRegister = 2131099826;
+
+            // aapt resource value: 0x7f0600c3
+            public const int buttonCertificates = 2131099843;
 
             // aapt resource value: 0x7f0500bb
             public const int buttonDemo = 2131099835;
@@ -288,6 +336,21 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f05003e
             public const int buttonNichtAktzeptieren = 2131099710;
 
+            // aapt resource value: 0x7f0600c4
+            public const int buttonOkHaftungsausschluss = 2131099844;
+
+            // aapt resource value: 0x7f0600c5
+            public const int buttonProductInspection = 2131099845;
+
+            // aapt resource value: 0x7f0600c6
+            public const int buttonProductRegistration = 2131099846;
+
+            // aapt resource value: 0x7f0600c7
+            public const int buttonProduktAusmustern = 2131099847;
+
+            // aapt resource value: 0x7f0600c8
+            public const int buttonProduktPruefen = 2131099848;
+
             // aapt resource value: 0x7f050043
             public const int buttonProduktpruefung = 2131099715;
 
@@ -315,6 +378,15 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f050005
             public const int datePruefdatum = 2131099653;
 
+            // aapt resource value: 0x7f0600bf
+            public const int DatumAuswaehlenDatePicker = 2131099839;
+
+            // aapt resource value: 0x7f0600c0
+            public const int DatumAuswaehlenIbHeute = 2131099840;
+
+            // aapt resource value: 0x7f0600c1
+            public const int DatumAuswaehlenIbOk = 2131099841;
+
             // aapt resource value: 0x7f050002
             public const int editTextArtikel = 2131099650;
 
@@ -330,8 +402,20 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f0500a9
             public const int editTextFreitext = 2131099817;
 
+            // aapt resource value: 0x7f0600c9
+            public const int editTextLadeeinheit = 2131099849;
+
+            // aapt resource value: 0x7f0600ca
+            public const int editTextLaengeSperrelement = 2131099850;
+
             // aapt resource value: 0x7f05000e
             public const int editTextLastname = 2131099662;
+
+            // aapt resource value: 0x7f0600cb
+            public const int editTextMassePackstueck = 2131099851;
+
+            // aapt resource value: 0x7f0600cc
+            public const int editTextMaxBelastung = 2131099852;
 
             // aapt resource value: 0x7f050011
             public const int editTextNewPassword = 2131099665;
@@ -369,11 +453,17 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f05007c
             public const int edittextVorspannkraft = 2131099772;
 
+            // aapt resource value: 0x7f0600cd
+            public const int editTextVorspannkraft = 2131099853;
+
             // aapt resource value: 0x7f050080
             public const int imageArtkelBG = 2131099776;
 
             // aapt resource value: 0x7f05002d
             public const int imageBelastbarkeit = 2131099693;
+
+            // aapt resource value: 0x7f0600ce
+            public const int imageButton4 = 2131099854;
 
             // aapt resource value: 0x7f05005b
             public const int imageButtonAddProduct = 2131099739;
@@ -384,14 +474,26 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f05002b
             public const int imageButtonGleitreibbeiwert = 2131099691;
 
+            // aapt resource value: 0x7f0600cf
+            public const int imageButtonGleitReibbeiwert = 2131099855;
+
             // aapt resource value: 0x7f050006
             public const int imageButtonHeute = 2131099654;
 
             // aapt resource value: 0x7f050016
             public const int imageButtonInfo = 2131099670;
 
+            // aapt resource value: 0x7f0600d0
+            public const int imageButtonMailReport = 2131099856;
+
             // aapt resource value: 0x7f050079
             public const int imageButtonNeigungswinkel = 2131099769;
+
+            // aapt resource value: 0x7f0600d1
+            public const int imageButtonNo = 2131099857;
+
+            // aapt resource value: 0x7f0600d2
+            public const int imageButtonProductInspection = 2131099858;
 
             // aapt resource value: 0x7f050087
             public const int imageButtonProduktPruefen = 2131099783;
@@ -417,6 +519,9 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f050017
             public const int imageButtonScan = 2131099671;
 
+            // aapt resource value: 0x7f0600d3
+            public const int imageButtonYes = 2131099859;
+
             // aapt resource value: 0x7f050049
             public const int imageCell = 2131099721;
 
@@ -441,6 +546,9 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f050028
             public const int imageGleitreibbeiwert = 2131099688;
 
+            // aapt resource value: 0x7f0600d4
+            public const int imageGueltig = 2131099860;
+
             // aapt resource value: 0x7f050024
             public const int imageLadeeinheit = 2131099684;
 
@@ -458,6 +566,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f050076
             public const int imageNeigungswinkel = 2131099766;
+
+            // aapt resource value: 0x7f0600d5
+            public const int imageNiederzurrenProdukt = 2131099861;
 
             // aapt resource value: 0x7f0500b5
             public const int imageOverlay = 2131099829;
@@ -491,6 +602,21 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f050000
             public const int imageView1 = 2131099648;
+
+            // aapt resource value: 0x7f0600d6
+            public const int imageViewProduct = 2131099862;
+
+            // aapt resource value: 0x7f0600d7
+            public const int imageViewQQ = 2131099863;
+
+            // aapt resource value: 0x7f0600d8
+            public const int imageViewResult = 2131099864;
+
+            // aapt resource value: 0x7f0600d9
+            public const int imageViewResultItem = 2131099865;
+
+            // aapt resource value: 0x7f0600da
+            public const int imageViewScheibe = 2131099866;
 
             // aapt resource value: 0x7f05007b
             public const int imageVorspannkraft = 2131099771;
@@ -549,6 +675,63 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f05005e
             public const int listMeineProdukte = 2131099742;
 
+            // aapt resource value: 0x7f0600db
+            public const int listViewResults = 2131099867;
+
+            // aapt resource value: 0x7f0600dc
+            public const int listViewVariants = 2131099868;
+
+            // aapt resource value: 0x7f0600dd
+            public const int meineprdoukteArtikelnummerItem = 2131099869;
+
+            // aapt resource value: 0x7f0600de
+            public const int meineprdoukteTvFreitextItem = 2131099870;
+
+            // aapt resource value: 0x7f0600df
+            public const int meineprdoukteTvPruefDatum = 2131099871;
+
+            // aapt resource value: 0x7f0600e0
+            public const int meineprodukteBtnQR = 2131099872;
+
+            // aapt resource value: 0x7f0600e1
+            public const int meineprodukteIvItem = 2131099873;
+
+            // aapt resource value: 0x7f0600e2
+            public const int meineprodukteIvKalender = 2131099874;
+
+            // aapt resource value: 0x7f0600e3
+            public const int meineprodukteKategorieItem = 2131099875;
+
+            // aapt resource value: 0x7f0600e4
+            public const int meineprodukteLv = 2131099876;
+
+            // aapt resource value: 0x7f0600e5
+            public const int produktregArtikelnummer = 2131099877;
+
+            // aapt resource value: 0x7f0600e6
+            public const int produktregBtnKalender = 2131099878;
+
+            // aapt resource value: 0x7f0600e7
+            public const int produktregBtnNext = 2131099879;
+
+            // aapt resource value: 0x7f0600e8
+            public const int produktregBtnRegistrieren = 2131099880;
+
+            // aapt resource value: 0x7f0600e9
+            public const int produktregEditTextFeitext = 2131099881;
+
+            // aapt resource value: 0x7f0600ea
+            public const int produktregIvKategorie = 2131099882;
+
+            // aapt resource value: 0x7f0600eb
+            public const int produktregIvProdukt = 2131099883;
+
+            // aapt resource value: 0x7f0600ec
+            public const int produktregKategorie = 2131099884;
+
+            // aapt resource value: 0x7f0600ed
+            public const int produktregTextPruedatum = 2131099885;
+
             // aapt resource value: 0x7f0500ba
             public const int progressSync = 2131099834;
 
@@ -567,11 +750,23 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f05001e
             public const int seekBarFahrzeuggesamtmasse = 2131099678;
 
+            // aapt resource value: 0x7f0600ee
+            public const int seekBarGesamtmasse = 2131099886;
+
             // aapt resource value: 0x7f050029
             public const int seekBarGleitreibbeiwert = 2131099689;
 
             // aapt resource value: 0x7f050077
             public const int seekBarNeigungswinkel = 2131099767;
+
+            // aapt resource value: 0x7f0600ef
+            public const int seekGesamtmasse = 2131099887;
+
+            // aapt resource value: 0x7f0600f0
+            public const int seekGleitreibbeiwert = 2131099888;
+
+            // aapt resource value: 0x7f0600f1
+            public const int seekNeigungswinkel = 2131099889;
 
             // aapt resource value: 0x7f0500b4
             public const int surfaceViewScan = 2131099828;
@@ -581,6 +776,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f05008f
             public const int tableRow1 = 2131099791;
+
+            // aapt resource value: 0x7f0600f2
+            public const int textArtikel = 2131099890;
 
             // aapt resource value: 0x7f0500a0
             public const int textArtikelname = 2131099808;
@@ -611,6 +809,15 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f050004
             public const int textDatumTitel = 2131099652;
+
+            // aapt resource value: 0x7f0600f3
+            public const int textDgl1 = 2131099891;
+
+            // aapt resource value: 0x7f0600f4
+            public const int textDgl2 = 2131099892;
+
+            // aapt resource value: 0x7f0600f5
+            public const int textDgl3 = 2131099893;
 
             // aapt resource value: 0x7f050030
             public const int textErgebnis = 2131099696;
@@ -653,6 +860,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f050007
             public const int textHeute = 2131099655;
+
+            // aapt resource value: 0x7f0600f6
+            public const int textKurzbezeichnung = 2131099894;
 
             // aapt resource value: 0x7f050023
             public const int textLadeeinheit = 2131099683;
@@ -713,6 +923,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f050015
             public const int textNiederzurren = 2131099669;
+
+            // aapt resource value: 0x7f0600f7
+            public const int textNiederzurrenProduktname = 2131099895;
 
             // aapt resource value: 0x7f050032
             public const int textProdukt = 2131099698;
@@ -777,6 +990,9 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f0500a5
             public const int textProduktregistrierung2 = 2131099813;
 
+            // aapt resource value: 0x7f0600f8
+            public const int textPruefdatum = 2131099896;
+
             // aapt resource value: 0x7f0500a8
             public const int textPruefdatumEingeben = 2131099816;
 
@@ -795,11 +1011,41 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f050037
             public const int textSeitlich2 = 2131099703;
 
+            // aapt resource value: 0x7f0600f9
+            public const int textSeriennummer = 2131099897;
+
             // aapt resource value: 0x7f05004d
             public const int textTitel = 2131099725;
 
             // aapt resource value: 0x7f05000b
             public const int textView1 = 2131099659;
+
+            // aapt resource value: 0x7f0600fa
+            public const int textViewArtikelbezeichnung = 2131099898;
+
+            // aapt resource value: 0x7f0600fb
+            public const int textViewProductName = 2131099899;
+
+            // aapt resource value: 0x7f0600fc
+            public const int textViewProductNumber = 2131099900;
+
+            // aapt resource value: 0x7f0600fd
+            public const int textViewQuestion = 2131099901;
+
+            // aapt resource value: 0x7f0600fe
+            public const int textViewQuestionHeader = 2131099902;
+
+            // aapt resource value: 0x7f0600ff
+            public const int textViewResult = 2131099903;
+
+            // aapt resource value: 0x7f060100
+            public const int textViewResultItem = 2131099904;
+
+            // aapt resource value: 0x7f060101
+            public const int textViewResultMessage = 2131099905;
+
+            // aapt resource value: 0x7f060102
+            public const int textViewVariantName = 2131099906;
 
             // aapt resource value: 0x7f05007a
             public const int textVorspannkraft = 2131099770;
@@ -835,6 +1081,24 @@ public static void UpdateIdValues() {
         
         public partial class Layout {
             
+            // aapt resource value: 0x7f03001e
+            public const int ActivityDatumAuswaehlen = 2130903070;
+
+            // aapt resource value: 0x7f03001f
+            public const int ActivityMeineProdukte = 2130903071;
+
+            // aapt resource value: 0x7f030020
+            public const int ActivityProduktregistrierung = 2130903072;
+
+            // aapt resource value: 0x7f030021
+            public const int ActivityProduktregistrierungStep2 = 2130903073;
+
+            // aapt resource value: 0x7f030022
+            public const int Anstellwinkel = 2130903074;
+
+            // aapt resource value: 0x7f030023
+            public const int ArrayAdapterVariant = 2130903075;
+
             // aapt resource value: 0x7f030000
             public const int Artikelnummer = 2130903040;
 
@@ -874,11 +1138,17 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f03000c
             public const int Main = 2130903052;
 
+            // aapt resource value: 0x7f030024
+            public const int MainFormschluss = 2130903076;
+
             // aapt resource value: 0x7f03000d
             public const int MeineProdukte = 2130903053;
 
             // aapt resource value: 0x7f03000e
             public const int MeinProdukt = 2130903054;
+
+            // aapt resource value: 0x7f030025
+            public const int MyProduktItem = 2130903077;
 
             // aapt resource value: 0x7f03000f
             public const int Neigungswinkel = 2130903055;
@@ -895,11 +1165,20 @@ public static void UpdateIdValues() {
             // aapt resource value: 0x7f030013
             public const int Produktpruefung3 = 2130903059;
 
+            // aapt resource value: 0x7f030026
+            public const int ProduktpruefungErgebnis = 2130903078;
+
+            // aapt resource value: 0x7f030027
+            public const int ProduktpruefungFrage1 = 2130903079;
+
             // aapt resource value: 0x7f030014
             public const int Produktregistrierung = 2130903060;
 
             // aapt resource value: 0x7f030015
             public const int Produktregistrierung2 = 2130903061;
+
+            // aapt resource value: 0x7f030028
+            public const int QuestionItem = 2130903080;
 
             // aapt resource value: 0x7f030016
             public const int Registration = 2130903062;
@@ -912,6 +1191,9 @@ public static void UpdateIdValues() {
 
             // aapt resource value: 0x7f030019
             public const int Select = 2130903065;
+
+            // aapt resource value: 0x7f030029
+            public const int SelectVariant = 2130903081;
 
             // aapt resource value: 0x7f03001a
             public const int Sync = 2130903066;
