@@ -12,7 +12,7 @@ using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
 
-static class Device
+public static class Device
 {
 	static int Main(string[] args)
 	{
@@ -31,7 +31,7 @@ static class Device
 				if (line == "" || line.StartsWith("#")) continue;
 				Console.WriteLine("> " + line);
 				if (line == "quit") break;
-				Run(() => Execute(line));
+				Run(() => { string refused = Execute(line); if (refused != null) Console.WriteLine("refused: " + refused); });
 			}
 			else if (commands.IsCompleted) break;
 			else if (Shadow.RunPosted(0)) Run(() => { });
@@ -70,7 +70,8 @@ static class Device
 
 	class CommandException : Exception { public CommandException(string m) : base(m) { } }
 
-	static void Execute(string line)
+	// Carries out one command; the reason when it is refused, else null.
+	public static string Execute(string line)
 	{
 		string[] w = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		string arg(int i) => w.Length > i ? w[i] : throw new CommandException("missing argument");
@@ -118,10 +119,11 @@ static class Device
 				case "link": ((WebView)Find(arg(1))).ClickLink(arg(2)); break;
 				default: throw new CommandException("unknown command");
 			}
+			return null;
 		}
-		catch (CommandException e) { Console.WriteLine("refused: " + e.Message); }
-		catch (Android.Content.Res.Resources.NotFoundException e) when (e.Message.StartsWith("Resource.Id")) { Console.WriteLine("refused: no view id " + w[1]); }
-		catch (Exception e) when (e is FormatException || e is InvalidCastException) { Console.WriteLine("refused: " + e.Message); }
+		catch (CommandException e) { return e.Message; }
+		catch (Android.Content.Res.Resources.NotFoundException e) when (e.Message.StartsWith("Resource.Id")) { return "no view id " + w[1]; }
+		catch (Exception e) when (e is FormatException || e is InvalidCastException) { return e.Message; }
 	}
 
 	// A camera preview frame (NV21) showing a QR code that holds the text.

@@ -22,7 +22,7 @@ namespace Android.App
 		public static readonly List<Intent> Left = new List<Intent>();
 
 		static BlockingCollection<Action> queue = new BlockingCollection<Action>();
-		static int uiThread;
+		static int uiThread, idleThreads;
 
 		public static Activity Top => Stack.LastOrDefault();
 		public static Activity Current => Top is TabActivity t && t.CurrentChild != null ? t.CurrentChild : Top;
@@ -42,6 +42,7 @@ namespace Android.App
 			Android.Hardware.Camera.Reset();
 			queue = new BlockingCollection<Action>();
 			uiThread = Thread.CurrentThread.ManagedThreadId;
+			idleThreads = BusyThreads();
 		}
 
 		// Starts the activity marked MainLauncher, as the launcher does.
@@ -126,6 +127,14 @@ namespace Android.App
 			return true;
 		}
 
+		// Thread-pool threads at work besides the UI thread (a test host keeps some busy of its own).
+		static int BusyThreads()
+		{
+			ThreadPool.GetAvailableThreads(out int available, out _);
+			ThreadPool.GetMaxThreads(out int max, out _);
+			return max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
+		}
+
 		// Runs the UI thread until no background work is left and nothing more is posted.
 		public static void Idle(int timeoutMs = 30000)
 		{
@@ -134,10 +143,7 @@ namespace Android.App
 			while (DateTime.UtcNow < end)
 			{
 				if (RunPosted(10)) { quiet = 0; continue; }
-				ThreadPool.GetAvailableThreads(out int available, out _);
-				ThreadPool.GetMaxThreads(out int max, out _);
-				int busy = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
-				if (busy <= 0 && ThreadPool.PendingWorkItemCount == 0) { if (++quiet >= 3) return; }
+				if (BusyThreads() <= idleThreads && ThreadPool.PendingWorkItemCount == 0) { if (++quiet >= 3) return; }
 				else quiet = 0;
 			}
 		}
