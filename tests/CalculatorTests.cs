@@ -27,7 +27,7 @@ public class CalculatorTests : AppTest
 		LaunchSynced();
 		Do("tap buttonLaSi", "tap imageButtonGleitReibbeiwert", "item listViewVariants 1");
 		Assert.Equal(20, View<Android.Widget.SeekBar>(Resource.Id.seekGleitreibbeiwert).Progress);
-		Assert.Equal("0.20", Text(Resource.Id.textGleitreibbeiwertValue));
+		Assert.Equal(0.2.ToString("N2"), Text(Resource.Id.textGleitreibbeiwertValue));
 
 		Do("tap imageButtonNeigungswinkel", "tilt 145", "tap buttonNeigungswinkel");
 		Assert.Equal(35, View<Android.Widget.SeekBar>(Resource.Id.seekNeigungswinkel).Progress);

@@ -62,6 +62,20 @@ public class StartTests : AppTest
 	}
 
 	[Fact]
+	public void FailingDownloadIsReportedAndTheOthersAreFetched()
+	{
+		LaunchSynced();
+		File.Delete(Personal("resources/zg5035.jpg"));
+		Directory.CreateDirectory(Personal("resources/zg5035.jpg"));
+		File.Delete(Personal("resources/sb2000.jpg"));
+		Do("tap buttonSync");
+		string toast = Events();
+		Assert.StartsWith("toast: Synchronisierung wurde mit folgenden Fehlern abgeschlossen:\r\nresources/zg5035.jpg: ", toast);
+		Assert.DoesNotContain("sb2000", toast);
+		Assert.True(File.Exists(Personal("resources/sb2000.jpg")));
+	}
+
+	[Fact]
 	public void SyncWithoutServerShowsItsErrors()
 	{
 		LaunchSynced();
