@@ -9,7 +9,7 @@ using Android.Widget;
 
 namespace Android.App
 {
-	public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+	public enum Result { Canceled = 0, Ok = -1 }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ActivityAttribute : Attribute
@@ -30,7 +30,6 @@ namespace Android.App
 
 		public Intent Intent { get; set; }
 		public Activity Parent { get; internal set; }
-		public bool IsFinishing => finished;
 		public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
 		public Window Window { get; } = new Window();
 		public View ContentView => content;
@@ -130,7 +129,6 @@ namespace Android.App
 	public class Dialog : Java.Lang.Object
 	{
 		internal Activity Owner;
-		public bool IsShowing => Shadow.Dialogs.Contains(this);
 		public void Dismiss() => Shadow.Dialogs.Remove(this);
 	}
 
@@ -166,8 +164,6 @@ namespace Android.App
 				dialog.buttons[(int)which] = button;
 				return this;
 			}
-
-			public AlertDialog Create() => dialog;
 
 			public AlertDialog Show()
 			{

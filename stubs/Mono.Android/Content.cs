@@ -184,7 +184,6 @@ namespace Android.Content.PM
 	public class PackageInfo : Java.Lang.Object
 	{
 		public int VersionCode { get; set; }
-		public string PackageName { get; set; }
 	}
 
 	// Reads the app's Properties/AndroidManifest.xml.
@@ -198,7 +197,6 @@ namespace Android.Content.PM
 			var manifest = Manifest;
 			return new PackageInfo
 			{
-				PackageName = manifest.Attribute("package")?.Value,
 				VersionCode = int.Parse(manifest.Attribute(AndroidNs + "versionCode")?.Value ?? "0"),
 			};
 		}

@@ -145,7 +145,6 @@ namespace Android.Widget
 
 		public Context Context { get; }
 		public override int Count => objects.Count;
-		public T GetItem(int position) => objects[position];
 
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
