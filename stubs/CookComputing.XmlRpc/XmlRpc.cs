@@ -74,16 +74,10 @@ namespace CookComputing.XmlRpc
 		{
 			object content = value switch
 			{
-				null => new XElement("nil"),
 				string s => new XElement("string", s),
 				bool b => new XElement("boolean", b ? 1 : 0),
 				int i => new XElement("int", i),
-				double d => new XElement("double", d.ToString(CultureInfo.InvariantCulture)),
-				DateTime t => new XElement("dateTime.iso8601", t.ToString("yyyyMMdd'T'HH:mm:ss")),
-				IDictionary h => new XElement("struct", h.Keys.Cast<object>().Select(k =>
-					new XElement("member", new XElement("name", k.ToString()), Serialize(h[k])))),
-				IEnumerable a => new XElement("array", new XElement("data", a.Cast<object>().Select(Serialize))),
-				_ => throw new ArgumentException("no XML-RPC type for " + value.GetType()),
+				_ => throw new ArgumentException("no XML-RPC type for " + value),
 			};
 			return new XElement("value", content);
 		}
@@ -96,12 +90,7 @@ namespace CookComputing.XmlRpc
 			{
 				case "i4": case "int": return int.Parse(typed.Value, CultureInfo.InvariantCulture);
 				case "boolean": return typed.Value.Trim() == "1";
-				case "double": return double.Parse(typed.Value, CultureInfo.InvariantCulture);
 				case "string": return typed.Value;
-				case "nil": return null;
-				case "base64": return Convert.FromBase64String(typed.Value);
-				case "dateTime.iso8601": return DateTime.ParseExact(typed.Value, "yyyyMMdd'T'HH:mm:ss", CultureInfo.InvariantCulture);
-				case "array": return typed.Element("data").Elements("value").Select(Deserialize).ToArray();
 				case "struct":
 					var s = new XmlRpcStruct();
 					foreach (var member in typed.Elements("member"))
