@@ -76,7 +76,6 @@ namespace CookComputing.XmlRpc
 			{
 				string s => new XElement("string", s),
 				bool b => new XElement("boolean", b ? 1 : 0),
-				int i => new XElement("int", i),
 				_ => throw new ArgumentException("no XML-RPC type for " + value),
 			};
 			return new XElement("value", content);

@@ -21,7 +21,6 @@ namespace Android.Widget
 
 	public class LinearLayout : ViewGroup { }
 	public class FrameLayout : ViewGroup { }
-	public class ScrollView : FrameLayout { }
 	public class TabWidget : LinearLayout { }
 	public class SurfaceView : View { }
 
