@@ -10,7 +10,7 @@ mkdir -p "$DATA"
 python3 stubs/CytavoServer/server.py "$PORT" "$DATA/server" > "$DATA/server.log" 2>&1 &
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
-for i in $(seq 50); do grep -q "stand-in on" "$DATA/server.log" && break; sleep 0.1; done
+for i in $(seq 50); do grep -qs "stand-in on" "$DATA/server.log" && break; sleep 0.1; done
 export CYTAVO_URL="http://127.0.0.1:$PORT/"
 dotnet build stubs/Device -v q -nologo -clp:ErrorsOnly > /dev/null || dotnet build stubs/Device -v q -nologo -clp:ErrorsOnly
 dotnet run --no-build --project stubs/Device -- --data "$DATA/phone"

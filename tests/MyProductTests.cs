@@ -30,6 +30,10 @@ public class MyProductTests : AppTest
 
 		Register("ZG5035?SN-7", "tap produktregBtnKalender", "tap DatumAuswaehlenIbHeute");
 		Assert.Equal("toast: Produkt bereits von Ihnen registriert.", Events());
+		Register("ZG5035?SN-7");
+		Assert.Equal("toast: Fehler: Das Prüfdatum muss eingegeben werden.", Events());
+		Do("back", "tab 1");
+		Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), View<ListView>(Resource.Id.meineprodukteLv).Rows().Single().FindViewById<TextView>(Resource.Id.meineprdoukteTvPruefDatum).Text);
 
 		Do("tab 2", "tap buttonLogin");
 		Login(NewUser());

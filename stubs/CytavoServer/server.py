@@ -110,16 +110,16 @@ class Backend:
         with self.lock:
             if not self._authorised(token, accountid):
                 return {'register': 2}
+            try:
+                datetime.date.fromisoformat(pruefdatum)
+            except ValueError:
+                return {'register': 5}
             key = artikelnummer + '?' + seriennummer
             product = self.state['products'].get(key)
             if product is not None:
                 if product['accountid'] != accountid:
                     return {'register': 3}
                 return {'register': 6 if product['retired'] else 4}
-            try:
-                datetime.date.fromisoformat(pruefdatum)
-            except ValueError:
-                return {'register': 5}
             self.state['products'][key] = {'accountid': accountid, 'pruefdatum': pruefdatum, 'freitext': freitext, 'retired': False}
             self._save()
             return {'register': 0}
