@@ -65,7 +65,8 @@ namespace telvaTra
                 if (scanned && serial == string.Empty)
                 {
                     var parts = artikel.Split('?');
-                    serial = parts[1].Replace(" ", string.Empty).Replace("/", string.Empty).Replace("-", string.Empty).Replace(";", string.Empty);
+                    if (parts.Length > 1)
+                        serial = parts[1].Replace(" ", string.Empty).Replace("/", string.Empty).Replace("-", string.Empty).Replace(";", string.Empty);
                 }
 				
 

@@ -22,7 +22,9 @@ public class MyProductTests : AppTest
 	{
 		LaunchSynced();
 		Login(NewUser());
-		Do("tab 0");
+		Do("tab 0", "tap buttonProductRegistration", "scan ZG5035");
+		Assert.Equal("Zurrgurt 50 mm", Text(Resource.Id.produktregKategorie));
+		Do("back");
 		Register("ZG5035?SN-7", "tap produktregBtnKalender", "date DatumAuswaehlenDatePicker 2999-01-01", "tap DatumAuswaehlenIbOk");
 		Assert.Equal("toast: Ungültiges Datum: Gewähltes Datum liegt in der Zukunft\ntoast: Fehler: Das Prüfdatum muss eingegeben werden.", Events());
 		Do("tap produktregBtnKalender", "tap DatumAuswaehlenIbHeute", "tap produktregBtnRegistrieren");

@@ -47,8 +47,10 @@ namespace telvaTra
 
 			if (ht != null && ht.Count > 0) {
 				var parameter = artikel.Split ('?');
-				var result = parameter [1].Split (';');
-				seriennummer = parameter [1].Replace (" ", string.Empty).Replace ("/", string.Empty).Replace ("-", string.Empty).Replace (";", string.Empty);
+				if (parameter.Length > 1) {
+					var result = parameter [1].Split (';');
+					seriennummer = parameter [1].Replace (" ", string.Empty).Replace ("/", string.Empty).Replace ("-", string.Empty).Replace (";", string.Empty);
+				}
 				ImageView iv = this.FindViewById<ImageView>(Resource.Id.produktregIvKategorie);
 				iv.SetImageResource (Resource.Drawable.IconWhite);
 				((TextView)FindViewById (Resource.Id.produktregKategorie)).Text = ht ["Produktbezeichnung kurz"].ToString ();
