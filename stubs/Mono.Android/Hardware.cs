@@ -71,6 +71,7 @@ namespace Android.Hardware
 		static Camera open;
 		readonly Parameters parameters = new Parameters();
 		IPreviewCallback callback;
+		Android.Views.ISurfaceHolder display;
 		bool previewing;
 
 		internal static void Reset() => open = null;
@@ -83,17 +84,19 @@ namespace Android.Hardware
 
 		public Parameters GetParameters() => parameters;
 		public void SetPreviewCallback(IPreviewCallback cb) => callback = cb;
+		public void SetPreviewDisplay(Android.Views.ISurfaceHolder holder) => display = holder;
 		public void StartPreview() => previewing = true;
 		public void StopPreview() => previewing = false;
 		public void Release() { previewing = false; callback = null; if (open == this) open = null; }
 
-		public static bool IsPreviewing => open?.previewing == true;
+		// As on Android, the preview runs only once a surface is supplied with SetPreviewDisplay.
+		public static bool IsPreviewing => open?.previewing == true && open.display != null;
 
 		// A preview frame (NV21, width x height) from the device's camera; false when no preview runs.
 		public static bool Feed(byte[] nv21, int width, int height)
 		{
 			var camera = open;
-			if (camera == null || !camera.previewing || camera.callback == null) return false;
+			if (!IsPreviewing || camera.callback == null) return false;
 			camera.parameters.PreviewSize = new Size { Width = width, Height = height };
 			camera.callback.OnPreviewFrame(nv21, camera);
 			return true;

@@ -96,6 +96,8 @@ namespace Android.Views
 
 	public class ViewGroup : View { }
 
+	public interface ISurfaceHolder { }
+
 	public class LayoutInflater : Java.Lang.Object
 	{
 		static readonly XNamespace ns = "http://schemas.android.com/apk/res/android";

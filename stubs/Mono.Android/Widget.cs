@@ -22,7 +22,8 @@ namespace Android.Widget
 	public class LinearLayout : ViewGroup { }
 	public class FrameLayout : ViewGroup { }
 	public class TabWidget : LinearLayout { }
-	public class SurfaceView : View { }
+	// The view's surface is there as soon as the view is: the stand-in has no window to lay it out.
+	public class SurfaceView : View, ISurfaceHolder { public ISurfaceHolder Holder => this; }
 
 	public class TextView : View
 	{

@@ -36,6 +36,7 @@ namespace telvaTra
 			base.OnResume ();
 			if (FindViewById (Resource.Id.surfaceViewScan) != null && camera == null) {
 				camera = Camera.Open ();
+				camera.SetPreviewDisplay (FindViewById<SurfaceView> (Resource.Id.surfaceViewScan).Holder);
 				camera.SetPreviewCallback (this);
 				camera.StartPreview ();
 			}
