@@ -89,7 +89,7 @@ namespace telvaTra
 			int stepSizeGleitreibbeiwert = 5;
             sbGleitreibbeiwert.ProgressChanged += (sender, e) =>
 			{
-				int newProgress = ((int)Math.Round((double)(e.Progress / stepSizeGleitreibbeiwert))) * stepSizeGleitreibbeiwert;
+				int newProgress = ((int)Math.Round((double)e.Progress / stepSizeGleitreibbeiwert)) * stepSizeGleitreibbeiwert;
 				((SeekBar)sender).Progress = newProgress;
 				textGleitreibbeiwertValue.Text = ((double)newProgress/100).ToString("N2");
 				BerechnungFormschluss();

@@ -31,9 +31,9 @@ namespace telvaTra
 		protected override void OnDestroy ()
 		{
 			base.OnDestroy ();
+            sensor_manager.UnregisterListener(this, orientSensor);
 			if (ra != null)
 			{
-                sensor_manager.UnregisterListener(this, orientSensor);
 				ra.Cancel();
 				ra.Dispose();
 				ra = null;

@@ -127,14 +127,14 @@ namespace telvaTra
 						StartActivity(Intent.CreateChooser(mailintent,"Cytavo Produkt ausgemustert"));
 					}
 					Toast.MakeText(this,"Info: Das Produkt wurde ausgemustert.",ToastLength.Long).Show();
+					Finish();
 				} else {
 					new AlertDialog.Builder(this)
 						.SetTitle("Fehler")
 						.SetMessage("Produkt wurde online ausgemustert, konnte jedoch lokal nicht ausgemustert werden.")
-						.SetPositiveButton("Ok",(s,ea)=>{})
+						.SetPositiveButton("Ok",(s,ea)=>{Finish();})
 						.Show();
 				}
-				Finish();
 				break;
 			case 2:
 				new AlertDialog.Builder(this)
@@ -149,10 +149,11 @@ namespace telvaTra
 					new AlertDialog.Builder(this)
 						.SetTitle("Fehler")
 						.SetMessage("Produkt konnte lokal nicht ausgemustert werden.")
-						.SetPositiveButton("Ok",(s,ea)=>{})
+						.SetPositiveButton("Ok",(s,ea)=>{Finish();})
 						.Show();	
+				} else {
+					Finish();
 				}
-				Finish();
 				break;				
 			default:
 				new AlertDialog.Builder(this)

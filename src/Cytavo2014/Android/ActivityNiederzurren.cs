@@ -102,7 +102,7 @@ namespace telvaTra
 			textGleitreibbeiwertValue=FindViewById<TextView>(Resource.Id.textGleitreibbeiwertValue);
 			int stepSizeGleitreibbeiwert=5;
 			sbGleitreibbeiwert.ProgressChanged+=(object sender, SeekBar.ProgressChangedEventArgs e) => {
-				int tempvalue=(int)(Math.Round((double)(e.Progress/stepSizeGleitreibbeiwert)) * stepSizeGleitreibbeiwert);
+				int tempvalue=(int)(Math.Round((double)e.Progress/stepSizeGleitreibbeiwert) * stepSizeGleitreibbeiwert);
 				((SeekBar)sender).Progress = tempvalue;
 				textGleitreibbeiwertValue.Text=(tempvalue/100d).ToString("N2");
 				BerechnungNiederzurren();
