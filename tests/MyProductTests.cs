@@ -68,7 +68,12 @@ public class MyProductTests : AppTest
 		Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), inspected.FindViewById<TextView>(Resource.Id.meineprdoukteTvPruefDatum).Text);
 		Assert.Equal("@drawable/IconGreen", inspected.FindViewById<ImageView>(Resource.Id.meineprodukteIvKalender).Image);
 
+		string url = Environment.GetEnvironmentVariable("CYTAVO_URL");
+		Environment.SetEnvironmentVariable("CYTAVO_URL", "http://127.0.0.1:1/");
 		Do("item meineprodukteLv 0", "tap buttonProduktAusmustern", "dialog positive");
+		Assert.Equal("Bitte überprüfen Sie Ihre Internetverbindung.", Message);
+		Environment.SetEnvironmentVariable("CYTAVO_URL", url);
+		Do("dialog positive", "tap buttonProduktAusmustern", "dialog positive");
 		var mail = (Intent)Shadow.Left.Last().Extras.Get(Intent.ExtraIntent);
 		Assert.Equal("text/html", mail.Type);
 		Assert.Contains("Seriennummer: SN8", mail.GetStringExtra(Intent.ExtraText));

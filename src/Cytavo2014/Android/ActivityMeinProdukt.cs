@@ -107,7 +107,12 @@ namespace telvaTra
 		void HandleProduktAusmustern2(bool message)
 		{
 			CytavoProxy proxy = new CytavoProxy();
-			UnregisterProductValue upv=proxy.unregisterProduct(p.GetString("token",string.Empty),p.GetString("accountid",string.Empty),produkt.Artikelnummer,produkt.Seriennummer);
+			UnregisterProductValue upv;
+			try {
+				upv=proxy.unregisterProduct(p.GetString("token",string.Empty),p.GetString("accountid",string.Empty),produkt.Artikelnummer,produkt.Seriennummer);
+			} catch (Exception) {
+				upv=new UnregisterProductValue{unregister=-1};
+			}
 			switch (upv.unregister) {
 			case 0:
 				if (CytavoHelper.UnregisterProductLocal(p.GetString("meineprodukte",string.Empty),p.GetString("accountid",string.Empty),produkt.Artikelnummer,produkt.Seriennummer)) {
