@@ -182,6 +182,12 @@ namespace telvaTra
 			}
 
 			float sinus = (float)Math.Sin(sbNeigungswinkel.Progress * Math.PI / 180);
+			if (sinus==0||sbGleitreibbeiwert.Progress==0) {
+				textFahrtrichtung.Text = "-";
+				textSeitlich.Text = "-";
+				textRueckwaertig.Text = "-";
+				return;
+			}
 
 			float berechnungFahrtrichtung = (fahrzeugmasse[sbGesamtmasse.Progress,0] - (float)sbGleitreibbeiwert.Progress/100) * ladeeinheit * 9.81f
 				/ (vorspannkraft*2 * ((float)sbGleitreibbeiwert.Progress/100) * sinus * 10);
