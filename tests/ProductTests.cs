@@ -58,7 +58,7 @@ public class ProductTests : AppTest
 		Assert.Contains("Seriennummer: SN1\n\n√\tIst das Etikett vorhanden und lesbar?\n", mail.GetStringExtra(Intent.ExtraText));
 		Assert.Contains("Die Produktprüfung ist somit gültig bis", mail.GetStringExtra(Intent.ExtraText));
 
-		Do("launch", "tap buttonProductInspection", "scan ZG5035");
+		Do("tap buttonProductInspection", "scan ZG5035");
 		Assert.Equal("Zurrgurt 50 mm", Text(Resource.Id.textViewProductName));
 	}
 
