@@ -39,7 +39,7 @@ namespace telvaTra
 				MyProduct produkt = items [position];
 				if (produkt != null) {
 					TextView tv = ((TextView)view.FindViewById (Resource.Id.meineprodukteKategorieItem));
-					tv.Text = produkt.Kurzbezeichung;
+					tv.Text = produkt.Kurzbezeichnung;
 
 					TextView tvArtikelNummer = ((TextView)view.FindViewById (Resource.Id.meineprdoukteArtikelnummerItem));
 					tvArtikelNummer.Text = produkt.Artikelnummer;

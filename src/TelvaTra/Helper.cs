@@ -19,8 +19,8 @@ namespace telvaTra
 		public class QREventArgs:EventArgs{
 			public ZXing.Result Result { get; set; }
 		}
-		public delegate void SyncAvailableFninishedEventHandler(object sender, SyncAvailableEventArgs e);
-		public event SyncAvailableFninishedEventHandler SyncAvailableFinished;
+		public delegate void SyncAvailableFinishedEventHandler(object sender, SyncAvailableEventArgs e);
+		public event SyncAvailableFinishedEventHandler SyncAvailableFinished;
 		#endregion
 		#region Private
 		private ISharedPreferences p;

@@ -132,7 +132,7 @@ namespace cytavoLibrary
 				var artikel = File.Exists(datasource) ? FindArticle2014(datasource, row["Artikelnummer"].ToString()) : new Hashtable();
 				products.Add(new MyProduct
 				{
-					Kurzbezeichung = row["Kurzbezeichnung"].ToString(),
+					Kurzbezeichnung = row["Kurzbezeichnung"].ToString(),
 					Artikelnummer = row["Artikelnummer"].ToString(),
 					Seriennummer = row["Seriennummer"].ToString(),
 					Pruefdatum = row["Pruefdatum"].ToString(),

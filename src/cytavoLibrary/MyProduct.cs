@@ -5,7 +5,7 @@ namespace cytavoLibrary
 {
 	public class MyProduct
 	{
-		public string Kurzbezeichung { get; set; }
+		public string Kurzbezeichnung { get; set; }
 		public string Artikelnummer { get; set; }
 		public string Seriennummer { get; set; }
 		public string Pruefdatum { get; set; }

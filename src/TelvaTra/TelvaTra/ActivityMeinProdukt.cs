@@ -48,7 +48,7 @@ namespace telvaTra
 
 
 			TextView textKurzbezeichnung = FindViewById<TextView>(Resource.Id.textKurzbezeichnung);
-			textKurzbezeichnung.Text=produkt.Kurzbezeichung;
+			textKurzbezeichnung.Text=produkt.Kurzbezeichnung;
 
 			ImageView imageProdukt = FindViewById<ImageView> (Resource.Id.imageProdukt);
 			BitmapFactory.Options options=new BitmapFactory.Options();
@@ -124,7 +124,7 @@ namespace telvaTra
 						var streamreader=new StreamReader(this.Assets.Open("mailAusgemustert.html"));
 						var html=streamreader.ReadToEnd();
 						streamreader.Close();
-						html=html.Replace("###PRODUKT###",produkt.Kurzbezeichung);
+						html=html.Replace("###PRODUKT###",produkt.Kurzbezeichnung);
 						html=html.Replace("###ARTIKELNUMMER###",produkt.Artikelnummer);
 						html=html.Replace("###SERIENNUMMER###",produkt.Seriennummer);
 						html=html.Replace("###ZERTIFIKATSPRUEFUNG###",produkt.Pruefdatum);
