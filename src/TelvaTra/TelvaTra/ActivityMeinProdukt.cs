@@ -98,13 +98,13 @@ namespace telvaTra
 			new AlertDialog.Builder(this)
 				.SetTitle("Produkt ausmustern")
 				.SetMessage("Sind Sie sicher, dass Sie dieses Produkt ausmustern möchten?")
-				.SetPositiveButton("Ja, mit Nachricht",(s,ea)=>{HandleProduktAusmustern2(true);})
-				.SetNeutralButton("Ja",(s,ea)=>{HandleProduktAusmustern2(false);})
+				.SetPositiveButton("Ja, mit Nachricht",(s,ea)=>{ProduktAusmustern(true);})
+				.SetNeutralButton("Ja",(s,ea)=>{ProduktAusmustern(false);})
 				.SetNegativeButton("Nein",(s,ea)=>{})
 				.Show();
 		}
 
-		void HandleProduktAusmustern2(bool message)
+		void ProduktAusmustern(bool message)
 		{
 			CytavoProxy proxy = new CytavoProxy();
 			UnregisterProductValue upv;
