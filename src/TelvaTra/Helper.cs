@@ -110,13 +110,13 @@ namespace telvaTra
 				CytavoProxy cytavoProxy = new CytavoProxy ();                    
 				DownloadValue _parameter = cytavoProxy.getMasterData (p.GetString ("token", string.Empty));
 				Directory.CreateDirectory (p.GetString ("picturespath", string.Empty));
-				foreach (System.Collections.DictionaryEntry de in (System.Collections.Hashtable)_parameter.downloads) {                  
-					if(p.GetString(((System.Collections.Hashtable)(CookComputing.XmlRpc.XmlRpcStruct)de.Value)["name"].ToString(),string.Empty) == string.Empty)
+				foreach (System.Collections.DictionaryEntry de in _parameter.downloads) {                  
+					if(p.GetString(((CookComputing.XmlRpc.XmlRpcStruct)de.Value)["name"].ToString(),string.Empty) == string.Empty)
 					{
 						sye.SyncAvailable = 1;
 						break;
 					}
-					else if (File.Exists (Path.Combine(p.GetString ("userpath", string.Empty), ((System.Collections.Hashtable)(CookComputing.XmlRpc.XmlRpcStruct)de.Value) ["name"].ToString ())) && ((System.Collections.Hashtable)(CookComputing.XmlRpc.XmlRpcStruct)de.Value) ["version"].ToString ().Trim () != p.GetString (((System.Collections.Hashtable)(CookComputing.XmlRpc.XmlRpcStruct)de.Value) ["name"].ToString (), string.Empty).ToString().Trim()) {                            
+					else if (File.Exists (Path.Combine(p.GetString ("userpath", string.Empty), ((CookComputing.XmlRpc.XmlRpcStruct)de.Value) ["name"].ToString ())) && ((CookComputing.XmlRpc.XmlRpcStruct)de.Value) ["version"].ToString ().Trim () != p.GetString (((CookComputing.XmlRpc.XmlRpcStruct)de.Value) ["name"].ToString (), string.Empty).Trim()) {                            
 						sye.SyncAvailable = 1;                            
 						break;
 					}                         

@@ -50,7 +50,7 @@ namespace telvaTra
 				Directory.CreateDirectory (p.GetString ("picturespath", string.Empty));
 				int count = _parameter.downloads.Count, done = 0;
 				using (HttpClient client = new HttpClient ()) {
-					foreach (DictionaryEntry de in (Hashtable)_parameter.downloads) {
+					foreach (DictionaryEntry de in _parameter.downloads) {
 						Hashtable download = (Hashtable)de.Value;
 						string name = download ["name"].ToString ();
 						string version = download ["version"].ToString ().Trim ();
