@@ -49,8 +49,7 @@ namespace telvaTra
 
             this.RequestedOrientation = ScreenOrientation.Portrait;
 			
-			string serviceString = "sensor";
-			sensor_manager = (SensorManager)GetSystemService(serviceString);
+			sensor_manager = (SensorManager)GetSystemService(SensorService);
             orientSensor = sensor_manager.GetDefaultSensor(SensorType.Orientation);
             
             sensor_manager.RegisterListener(this, orientSensor, SensorDelay.Normal);
