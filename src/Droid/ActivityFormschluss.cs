@@ -272,8 +272,7 @@ namespace telvaTra
                             TextView _bez = FindViewById<TextView>(Resource.Id.textViewArtikelbezeichnung);
                             _bez.Text = "Produkt " + ht["Artikelnummer"].ToString();
                             float _fval;
-                            bool _bres = float.TryParse(ht["Belastbarkeit daN"].ToString(), out _fval);
-                            if (!_bres)
+                            if (!float.TryParse(ht["Belastbarkeit daN"].ToString(), out _fval))
                             {
                                 showMessage = true;
                             }

@@ -64,7 +64,7 @@ namespace telvaTra
 					ImageView iv = ((ImageView)view.FindViewById (Resource.Id.meineprodukteIvItem));					
 					BitmapFactory.Options options = new BitmapFactory.Options();
 					options.InSampleSize = 3;						
-					Bitmap bitmap = BitmapFactory.DecodeFile (p.GetString ("picturespath", string.Empty) + produkt.Produktbild + ".jpg", options);;
+					Bitmap bitmap = BitmapFactory.DecodeFile (p.GetString ("picturespath", string.Empty) + produkt.Produktbild + ".jpg", options);
 					iv.SetImageBitmap (bitmap);	
 
 					TextView tvFreitext = ((TextView)view.FindViewById (Resource.Id.meineprdoukteTvFreitextItem));

@@ -48,7 +48,6 @@ namespace telvaTra
 			if (ht != null && ht.Count > 0) {
 				var parameter = artikel.Split ('?');
 				if (parameter.Length > 1) {
-					var result = parameter [1].Split (';');
 					seriennummer = parameter [1].Replace (" ", string.Empty).Replace ("/", string.Empty).Replace ("-", string.Empty).Replace (";", string.Empty);
 				}
 				ImageView iv = this.FindViewById<ImageView>(Resource.Id.produktregIvKategorie);
@@ -61,7 +60,6 @@ namespace telvaTra
 					var options = new BitmapFactory.Options ();
 					options.InSampleSize = 3;
 					Bitmap bitmap = BitmapFactory.DecodeFile (filecheck, options);
-					;
 					ivprodukt.SetImageBitmap (bitmap);
 				}
 				ImageButton btn = FindViewById<ImageButton> (Resource.Id.produktregBtnNext);

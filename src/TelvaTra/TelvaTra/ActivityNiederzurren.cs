@@ -224,7 +224,7 @@ namespace telvaTra
 				switch (requestCode) {
 				case 1:
 					textGleitreibbeiwertValue.Text=data.GetFloatExtra("value",(float)sbGleitreibbeiwert.Progress/100).ToString("N2");
-					sbGleitreibbeiwert.Progress=(int)Math.Ceiling(data.GetFloatExtra("value",(float)0)*100);
+					sbGleitreibbeiwert.Progress=(int)Math.Ceiling(data.GetFloatExtra("value",0)*100);
 					break;
 				case 2:
 					textNeigungswinkelValue.Text=data.GetIntExtra("value", sbNeigungswinkel.Progress).ToString("N0");
