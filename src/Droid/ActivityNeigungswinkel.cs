@@ -86,7 +86,7 @@ namespace telvaTra
 
                 ra = new RotateAnimation(minus ? winkel : -1 * winkel, minus ? winkel : -1 * winkel, Android.Views.Animations.Dimension.RelativeToSelf, 0.5f, Android.Views.Animations.Dimension.RelativeToSelf, 0.5f);
             
-                ra.RepeatCount = -1;
+                ra.RepeatCount = Animation.Infinite;
                 imageScheibe.StartAnimation(ra);
 
                 textWinkel.Text = winkel.ToString("N0") + "°";

@@ -152,6 +152,7 @@ namespace Android.Views.Animations
 
 	public class Animation : Java.Lang.Object
 	{
+		public const int Infinite = -1;
 		public int RepeatCount { get; set; }
 		public void Cancel() { }
 	}
